@@ -8,7 +8,7 @@ using TMPro;
 /// Holds the hero's randomly picked class stats; upgrades and combat read the playerStats
 /// dictionary, not the properties.
 /// </summary>
-public class Player : MonoBehaviour
+public partial class Player : MonoBehaviour
 {
     [Header("Current Stats (read-only in inspector)")]
     // Временные списки, которые можно будет изменять во время игры
@@ -70,6 +70,11 @@ public class Player : MonoBehaviour
 
     public void Initialize()
     {
+        DontDestroyOnLoad(this);
+        maxHealth = (baseHealthBonus + (baseMaxHealth + (int)(baseMaxHealth * (baseHealthPercent / 100f)))) * baseHealthMultiplier;
+        currentHealth = maxHealth;
+        Debug.Log(currentHealth);
+
         // Keeps this object alive across scene loads, so the chosen class and stats persist.
         DontDestroyOnLoad(this);
 
@@ -110,6 +115,13 @@ public class Player : MonoBehaviour
     /// </summary>
     public void InShop()
     {
+        components = GetComponentsInChildren<SpriteRenderer>(includeInactive: true);
+
+        foreach(SpriteRenderer component in components)
+        {
+           component.enabled = false;
+        }
+
         List<PlayerUpgrades> CardsInShop = new List<PlayerUpgrades>();
         List<int> CardsPriority = new List<int>();
         for (int i = 0; i < 3; i++)

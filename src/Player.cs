@@ -1,7 +1,7 @@
 using TMPro;
 using UnityEngine;
 
-public class Player : MonoBehaviour
+public partial class Player : MonoBehaviour
 {
     public BigUpgradesManager upgradesManager;
     public int maxHealth;
@@ -17,7 +17,6 @@ public class Player : MonoBehaviour
     public float baseShootCooldown;
     public float baseLastShootTime;
     public float baseSpeedBullet;
-    public int currentHealth;
     public int baseMaxHealth;
     public int baseBulletDamage;
     public float sizeScale;
@@ -25,22 +24,4 @@ public class Player : MonoBehaviour
     public GameObject bulletPrefab;
     //апгрейд
     public Component[] components;
-    public void Initialize()
-    {
-        DontDestroyOnLoad(this);
-        maxHealth = (baseHealthBonus + (baseMaxHealth + (int)(baseMaxHealth * (baseHealthPercent / 100f)))) * baseHealthMultiplier;
-        currentHealth = maxHealth;
-        Debug.Log(currentHealth);
-    }
-
-    public void InShop()
-    {
-        components = GetComponentsInChildren<SpriteRenderer>(includeInactive: true);
-
-        foreach(SpriteRenderer component in components)
-        {
-           component.enabled = false;
-        }
-    }
-    
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 using TMPro;
 using UnityEngine.EventSystems;
 
-public class PlayerInCombat : MonoBehaviour
+public partial class PlayerInCombat : MonoBehaviour
 {
 
     public int moveSpeed;
@@ -27,6 +27,12 @@ public class PlayerInCombat : MonoBehaviour
         bulletSpeed = GameManager.Instance.plr.baseBulletSpeed;
         var scale = GameManager.Instance.plr.sizeScale;
         transform.localScale = new UnityEngine.Vector3(scale, scale, 1f);
+
+        // Needs an object tagged "GameController" with a Player. The label is set once, so later
+        // ChooseName calls don't update it.
+        plr = GameObject.FindGameObjectWithTag("GameController").GetComponent<Player>();
+        name = plr.name;
+        nameText.text = name;
     }
     void Update()
     {
@@ -71,5 +77,15 @@ public class PlayerInCombat : MonoBehaviour
     public void DecreaseHealth(int amount)
     {
         this.health -= amount;
+        plr.DeacreseHealth(amount);
+
+        // Player.DeacreseHealth already destroys the Player at 0; this also removes the combat
+        // object.
+        if (plr.GetStats()["Health"] <= 0)
+        {
+            Debug.Log("Игрок умер");
+            Destroy(gameObject);
+        }
+
     }
 }

@@ -1,9 +1,8 @@
 using System.Collections.Generic;
 using TMPro;
 using UnityEngine;
-using UnityEngine.UIElements;
 
-public class ShopInit : MonoBehaviour
+public partial class ShopInit : MonoBehaviour
 {
     public EnemyManager enemyManager;
     public GameManager gameManager;
@@ -14,6 +13,10 @@ public class ShopInit : MonoBehaviour
     {
         gameManager = FindAnyObjectByType<GameManager>();
         enemyManager = FindAnyObjectByType<EnemyManager>();
+
+        // Requires objects tagged "EnemyManager" and "GameManager" with those components.
+        enemyManager = GameObject.FindGameObjectWithTag("EnemyManager").GetComponent<EnemyManager>();
+        gameManager = GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>();
     }
 
 }

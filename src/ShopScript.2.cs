@@ -1,8 +1,0 @@
-using UnityEngine;
-
-/// <summary>
-/// No members; attaching it adds no behaviour.
-/// </summary>
-public class ShopScript : MonoBehaviour
-{
-}
