@@ -25,10 +25,10 @@ namespace UnityEngine
         public static bool operator ==(Object a, Object b) => Alive(a) ? ReferenceEquals(a, b) : !Alive(b);
         public static bool operator !=(Object a, Object b) => !(a == b);
 
+        /// <summary>The object goes at the end of the frame. The scripts destroy whole objects only.</summary>
         public static void Destroy(Object obj)
         {
             if (obj is GameObject go) Engine.destroyQueue.Add(go);
-            else if (obj is Component c) Engine.destroyQueue.Add(c.gameObject);
         }
 
         public static void DontDestroyOnLoad(Object target)
@@ -68,7 +68,6 @@ namespace UnityEngine
         internal bool awoken, started;
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public string tag => gameObject.tag;
         public bool CompareTag(string tag) => gameObject.CompareTag(tag);
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive) => gameObject.GetComponentsInChildren<T>(includeInactive);
@@ -109,11 +108,7 @@ namespace UnityEngine
         internal readonly List<Transform> children = new List<Transform>();
         Transform parentTransform;
 
-        public Transform parent
-        {
-            get { return parentTransform; }
-            set { SetParent(value); }
-        }
+        public Transform parent => parentTransform;
 
         public void SetParent(Transform p)
         {
