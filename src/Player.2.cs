@@ -70,7 +70,6 @@ public partial class Player : MonoBehaviour
 
     public void Initialize()
     {
-        DontDestroyOnLoad(this);
         maxHealth = (baseHealthBonus + (baseMaxHealth + (int)(baseMaxHealth * (baseHealthPercent / 100f)))) * baseHealthMultiplier;
         currentHealth = maxHealth;
         Debug.Log(currentHealth);
