@@ -20,7 +20,10 @@ public class BulletMover1 : MonoBehaviour
             {
                 Debug.Log("Я пидорас");
             }
-            playerScript.DecreaseHealth(damage);
+            else
+            {
+                playerScript.DecreaseHealth(damage);
+            }
             Destroy(gameObject);
         }
     }

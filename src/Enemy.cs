@@ -36,7 +36,7 @@ public class Enemy : MonoBehaviour
     public void DecreaseHealth(int amount)
     {
         this.health -= amount;
-        if (health < 0)
+        if (health <= 0)
         {
             Destroy(this.gameObject);
         }

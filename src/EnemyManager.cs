@@ -37,7 +37,7 @@ public class EnemyManager : MonoBehaviour
     {
         var olower = GameObject.FindGameObjectsWithTag("Enemy");
         int x = olower.Count();
-        if ((x == 0) && (inCombat == true))
+        if ((x == 0) && (inCombat == true) && SceneManager.GetActiveScene().name == "Combat")
         {
             gameManager.LoadShop();
             inCombat = false;
@@ -72,7 +72,6 @@ public class EnemyManager : MonoBehaviour
 
     public void InCombat()
     {
-        inCombat = true;
         enemyArrayInCombat = enemyArray;
         StartCoroutine(SpawnRoutine());
         Debug.Log("Монстры кончились!");
@@ -89,7 +88,7 @@ public class EnemyManager : MonoBehaviour
             enemyToSpawn += 1;
             yield return new WaitForSeconds(spawnRate);
         }
-        
+        inCombat = true;
     }
 
     Vector2 GetRandomSpawnPosition()

@@ -65,7 +65,6 @@ public class EnemyShooter : Enemy
         if (bullet.GetComponent<Rigidbody2D>() != null)
         {
             Debug.Log("ахуеть не null");
-            return;
         }
 
         // Назначим движение пуле

@@ -33,12 +33,12 @@ public class GameManager : MonoBehaviour
 
     public void Update()
     {
-        if (plr.currentHealth == 0)
+        if (plr.currentHealth == 0 && SceneManager.GetActiveScene().name != "WINSCREEN")
         {
             SceneManager.LoadScene("WINSCREEN");
         }
             
-        else if(waveCounter <= -1) 
+        else if(waveCounter <= -1 && SceneManager.GetActiveScene().name != "LOSESCREEN") 
         { 
             SceneManager.LoadScene("LOSESCREEN");
         }

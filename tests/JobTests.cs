@@ -166,6 +166,8 @@ public class JobTests
         Host.Step("click AddShooter");
         Host.Step("input Move 5 0"); // pushes the hero at the edge
         int expected = Plr.GetStats()["Damage"], damage = -1, count = 0;
+        Army.spawnRate = 3f; // the gun kills the first monster before the second comes
+        var seen = new HashSet<GameObject>();
         Click("GoToBattle");
         for (int frame = 0; frame < 3000 && (frame == 0 || Host.SceneName == "Combat"); frame++)
         {
@@ -174,6 +176,7 @@ public class JobTests
             Assert.True(Math.Abs(hero.x) <= 8.9f && Math.Abs(hero.y) <= 5f);
             damage = GameObject.Find("Bullet(Clone)")?.GetComponent<BulletMover>().damage ?? damage;
             var enemies = GameObject.FindGameObjectsWithTag("Enemy");
+            seen.UnionWith(enemies);
             // The gun aimed in this frame's Update, before any spawn or death that came after it.
             if (enemies.Length != count || count == 0) { count = enemies.Length; continue; }
             var nearest = enemies.OrderBy(e => Vector2.Distance(e.transform.position, hero)).First();
@@ -183,6 +186,7 @@ public class JobTests
             Assert.True((aim / 1.5f - toEnemy).magnitude < 0.1f);
         }
         Assert.Equal("Shop", Host.SceneName);
+        Assert.Equal(2, seen.Count);
         Assert.Equal(expected, damage);
     }
 
@@ -242,6 +246,9 @@ public class JobTests
         Plr.GetStats()["Damage"] = 0;
         Plr.currentHealth = 1;
         Assert.StartsWith("== WINSCREEN ==", Host.Step("click GoToBattle"));
+        new GameObject("Mark"); // the screen is not loaded again
+        Host.Step("");
+        Assert.NotNull(GameObject.Find("Mark"));
     }
 
     [Fact]
@@ -251,6 +258,9 @@ public class JobTests
         GameManager.Instance.waveCounter = 0;
         Assert.StartsWith("== Shop ==", Host.Step(""));
         Assert.StartsWith("== LOSESCREEN ==", Host.Step("click GoToBattle"));
+        new GameObject("Mark");
+        Host.Step("");
+        Assert.NotNull(GameObject.Find("Mark"));
     }
 
     [Fact]

@@ -74,12 +74,12 @@ public class RuleTests
     }
 
     [Fact]
-    public void EnemyDecreaseHealth_AliveAtZero_GoneBelow()
+    public void EnemyDecreaseHealth_AliveAboveZero_GoneAtZero()
     {
         Host.Boot(seed: 1);
         var enemy = UnityEngine.Object.Instantiate(Host.melee, new Vector3(6f, 0f, 0f), Quaternion.identity).GetComponent<Enemy>();
         Engine.Frame();
-        enemy.DecreaseHealth(enemy.maxHealth);
+        enemy.DecreaseHealth(enemy.maxHealth - 1);
         Engine.Frame();
         Assert.False(enemy == null);
         enemy.DecreaseHealth(1);
