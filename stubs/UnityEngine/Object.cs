@@ -49,7 +49,7 @@ namespace UnityEngine
 
         public static T[] FindObjectsByType<T>(FindObjectsSortMode sortMode)
         {
-            return Engine.scene.Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<T>()).ToArray();
+            return Engine.Live().OfType<T>().ToArray();
         }
 
         public static T FindAnyObjectByType<T>() => FindObjectsByType<T>(FindObjectsSortMode.None).FirstOrDefault();
@@ -181,7 +181,7 @@ namespace UnityEngine
             return copy;
         }
 
-        static IEnumerable<GameObject> Active => Engine.scene.Where(go => go.activeInHierarchy);
+        internal static IEnumerable<GameObject> Active => Engine.scene.Where(go => go.activeInHierarchy);
         public static GameObject Find(string name) => Active.FirstOrDefault(go => go.name == name);
         public static GameObject FindGameObjectWithTag(string tag) => Active.FirstOrDefault(go => go.tag == tag);
         public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
