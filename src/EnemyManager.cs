@@ -35,9 +35,8 @@ public class EnemyManager : MonoBehaviour
 
     public void Update()
     {
-        var olower = GameObject.FindGameObjectsWithTag("Enemy");
-        int x = olower.Count();
-        if ((x == 0) && (inCombat == true) && SceneManager.GetActiveScene().name == "Combat")
+        var enemies = GameObject.FindGameObjectsWithTag("Enemy");
+        if ((enemies.Length == 0) && (inCombat == true) && SceneManager.GetActiveScene().name == "Combat")
         {
             gameManager.LoadShop();
             inCombat = false;
@@ -83,7 +82,7 @@ public class EnemyManager : MonoBehaviour
         while (counter > 0)
         {
             Vector2 spawnPos = GetRandomSpawnPosition();
-            GameObject enemy = Instantiate(enemyArrayInCombat[enemyToSpawn],spawnPos, Quaternion.identity); 
+            Instantiate(enemyArrayInCombat[enemyToSpawn],spawnPos, Quaternion.identity); 
             counter -= 1;
             enemyToSpawn += 1;
             yield return new WaitForSeconds(spawnRate);
